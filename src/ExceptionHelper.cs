@@ -5,7 +5,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using EspContracts.ModelWCF;
 
-namespace EspWcfClient
+namespace EspWcfClient.Exceptions
 {
 	public static class ExceptionHelper
 	{

@@ -1,0 +1,8 @@
+namespace EspContracts.Model
+{
+	public class EspFile
+	{
+		public string Name { get; set; }
+		public byte[] Content { get; set; }
+	}
+}

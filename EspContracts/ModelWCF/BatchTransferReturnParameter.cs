@@ -1,0 +1,7 @@
+namespace EspContracts.ModelWCF
+{
+	public class BatchTransferReturnParameter
+	{
+		public bool? IsNotLastBatch { get; set; }
+	}
+}

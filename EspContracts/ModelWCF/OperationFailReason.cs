@@ -1,0 +1,12 @@
+namespace EspContracts.ModelWCF
+{
+	public enum OperationFailReason
+	{
+		None,
+		Exception,
+		SrvConnect,
+		TooLongMessage,
+		WrongCredentials,
+		NotFound
+	}
+}
