@@ -23,8 +23,9 @@ namespace EspClientExample
 
 			var result = client.GetCustomerList(new GetCustomerListParameter(), out var customers);
 			Print("GetCustomerList", result);
-			foreach (var customer in customers?.Customers ?? new System.Collections.Generic.List<Customer>())
-				Console.WriteLine("  customer " + customer.Id + ": " + customer.Name);
+			if (result.Successful)
+				foreach (var customer in customers.Customers)
+					Console.WriteLine("  customer " + customer.Id + ": " + customer.Name);
 
 			var page = 0;
 			result = client.GetDocumentFoldersInBatch(new GetDocumentFoldersParameter(), batch =>

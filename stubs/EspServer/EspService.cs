@@ -53,11 +53,7 @@ namespace EspServer
 		static List<T> Page<T>(IEnumerable<T> items, BatchTransferSettings settings, out BatchTransferReturnParameter batch)
 		{
 			var all = items.ToList();
-			if (settings == null)
-			{
-				batch = new BatchTransferReturnParameter { IsNotLastBatch = false };
-				return all;
-			}
+			settings = settings ?? new BatchTransferSettings(all.Count, 0);
 			batch = new BatchTransferReturnParameter { IsNotLastBatch = settings.Offset + settings.BatchSize < all.Count };
 			return all.Skip(settings.Offset).Take(settings.BatchSize).ToList();
 		}
