@@ -374,7 +374,10 @@ namespace EspWcfClient
 					// A failed page stops the loop at once and returns the server's result.
 					// Earlier pages have already been delivered.
 					if (!result.Successful)
+					{
+						CloseConnection();
 						return result;
+					}
 					batchReceived?.Invoke(batch);
 					// Looping continues only while the server explicitly sets IsNotLastBatch to
 					// true. A null batch or a null return parameter ends the loop instead of
@@ -435,7 +438,10 @@ namespace EspWcfClient
 					parameter.BatchTransferSettings = new BatchTransferSettings(batchSize, offset);
 					var result = _host.GetDocuments(parameter, out var batch);
 					if (!result.Successful)
+					{
+						CloseConnection();
 						return result;
+					}
 					batchReceived?.Invoke(batch);
 					// Ends the loop on a null batch or a null flag as well as on an explicit
 					// false.
@@ -700,7 +706,10 @@ namespace EspWcfClient
 					parameter.BatchTransferSettings = new BatchTransferSettings(batchSize, offset);
 					var result = _host.GetTasks(parameter, out var batch);
 					if (!result.Successful)
+					{
+						CloseConnection();
 						return result;
+					}
 					batchReceived?.Invoke(batch);
 					// Only an explicit true from the server requests another page.
 					hasMoreBatches = batch?.BatchTransferReturnParameter?.IsNotLastBatch == true;
@@ -753,7 +762,10 @@ namespace EspWcfClient
 					parameter.BatchTransferSettings = new BatchTransferSettings(batchSize, offset);
 					var result = _host.GetTaskFiles(parameter, out var batch);
 					if (!result.Successful)
+					{
+						CloseConnection();
 						return result;
+					}
 					batchReceived?.Invoke(batch);
 					// Stops when the server does not confirm that more pages follow.
 					hasMoreBatches = batch?.BatchTransferReturnParameter?.IsNotLastBatch == true;

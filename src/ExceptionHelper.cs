@@ -12,11 +12,12 @@ namespace EspWcfClient.Exceptions
 		public static EspOperationResult CreateEspOperationResult(WebException webException)
 		{
 			var res = new EspOperationResult(webException, false);
-			// ConnectFailure, ProxyNameResolutionFailure and ReceiveFailure all count as
-			// server-connection failures; any other status leaves the reason as the constructor
+			// ConnectFailure, NameResolutionFailure, ProxyNameResolutionFailure and ReceiveFailure
+			// all count as server-connection failures; any other status leaves the reason as the constructor
 			// set it.
 			if (new[] {
 						  WebExceptionStatus.ConnectFailure,
+						  WebExceptionStatus.NameResolutionFailure,
 						  WebExceptionStatus.ProxyNameResolutionFailure,
 						  WebExceptionStatus.ReceiveFailure,
 					  }.Contains(webException.Status)) {

@@ -9,6 +9,7 @@ namespace EspWcfClient.Tests
 	{
 		[Theory]
 		[InlineData(WebExceptionStatus.ConnectFailure, OperationFailReason.SrvConnect)]
+		[InlineData(WebExceptionStatus.NameResolutionFailure, OperationFailReason.SrvConnect)]
 		[InlineData(WebExceptionStatus.ProxyNameResolutionFailure, OperationFailReason.SrvConnect)]
 		[InlineData(WebExceptionStatus.ReceiveFailure, OperationFailReason.SrvConnect)]
 		[InlineData(WebExceptionStatus.MessageLengthLimitExceeded, OperationFailReason.TooLongMessage)]
