@@ -110,7 +110,6 @@ namespace EspWcfClient
 			// 10000000 bytes is rejected.
 			httpBinding.MaxReceivedMessageSize = MaxFileSizeInByte; // Maximum size for a message to be sent or recieved
 			httpBinding.MaxBufferPoolSize = MaxFileSizeInByte; 
-			httpBinding.MaxReceivedMessageSize = MaxFileSizeInByte;
 			httpBinding.MaxBufferSize = MaxFileSizeInByte;
 			// Streamed mode lets large document and file payloads pass without buffering the whole
 			// message. MaxBufferSize still has to be set for the parts WCF buffers.
