@@ -91,8 +91,8 @@ namespace EspWcfClient
 				// operation returns a failed result.
 				if(_proxySettings != null)
 				{
-					((BasicHttpsBinding)httpBinding).Security.Transport.ProxyCredentialType = (_proxySettings?.ProxyCredentialType).Value;
-					((BasicHttpsBinding)httpBinding).Security.Transport.ClientCredentialType = (_proxySettings?.ClientCredentialType).Value;
+					((BasicHttpsBinding)httpBinding).Security.Transport.ProxyCredentialType = _proxySettings.ProxyCredentialType.Value;
+					((BasicHttpsBinding)httpBinding).Security.Transport.ClientCredentialType = _proxySettings.ClientCredentialType.Value;
 				}
 			}
 			else
@@ -100,8 +100,8 @@ namespace EspWcfClient
 				httpBinding = new BasicHttpBinding();
 				if (_proxySettings != null)
 				{
-					((BasicHttpBinding)httpBinding).Security.Transport.ProxyCredentialType = (_proxySettings?.ProxyCredentialType).Value;
-					((BasicHttpBinding)httpBinding).Security.Transport.ClientCredentialType = (_proxySettings?.ClientCredentialType).Value;
+					((BasicHttpBinding)httpBinding).Security.Transport.ProxyCredentialType = _proxySettings.ProxyCredentialType.Value;
+					((BasicHttpBinding)httpBinding).Security.Transport.ClientCredentialType = _proxySettings.ClientCredentialType.Value;
 				}
 			}
 			
