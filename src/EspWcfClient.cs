@@ -173,7 +173,7 @@ namespace EspWcfClient
       {
         OpenConnection();
         // The return parameter is discarded because only the result matters here.
-        var result = _host.CheckConnection(new CheckConnectionParameter(), out var param);
+        var result = _host.CheckConnection(new CheckConnectionParameter(), out _);
         CloseConnection();
         return result;
       }
